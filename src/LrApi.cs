@@ -25,9 +25,7 @@ namespace LR_USB
 
         private void Send_sock_ConnectEvent(object sender, EventArgs e)
         {
-            // Raised with no null check, so a connect without a ConnectEvent subscriber throws
-            // inside the socket's connect callback.
-            ConnectEvent(sender, e);
+            ConnectEvent?.Invoke(sender, e);
             
         }
 
@@ -43,6 +41,9 @@ namespace LR_USB
 
         public void Connect()
         {
+            // Disconnect detaches the error handler, so it is attached again here, once.
+            send_sock.ExceptionReportEvent -= LrSocket_ExceptionReportEvent;
+            send_sock.ExceptionReportEvent += LrSocket_ExceptionReportEvent;
             send_sock.Connect();
         }
         public bool isConnected()

@@ -34,12 +34,13 @@ namespace LR_USB
 
         public void Connect()
         {
+            connectDone.Reset();
             tcpSocket = new TcpClient();
             tcpSocket.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             tcpSocket.BeginConnect(Host, Port,
                 new AsyncCallback(ConnectCallback), tcpSocket.Client);
             // Blocks the caller until the connect callback signals, whether the connect succeeded
-            // or failed. connectDone is never reset, so later calls no longer wait.
+            // or failed.
             connectDone.WaitOne();
         }
         private void ConnectCallback(IAsyncResult ar)

@@ -97,9 +97,7 @@ namespace LR_USB
         {
             pollingTimer.Enabled = false;
             pollingTimer.Stop();
-            // This removes ReceivedDataEvent from Tick, not PollingTimer_Tick, which was the
-            // handler added in Connect.
-            pollingTimer.Tick -= ReceivedDataEvent;
+            pollingTimer.Tick -= PollingTimer_Tick;
             pollingTimer.Dispose();
             receivedData = string.Empty;
             if (serialusb.IsOpen)

@@ -24,16 +24,20 @@ namespace LR_USB
         private Button bDisconnectLR;
         private Button bConnectLR;
         private Button button2;
+        private Button button3;
+        private Button bUSBDisconnect;
         private Timer timer1;
         private ErrorProvider errorProvider1;
         private IContainer components = null;
 
         LrUsb lrusb = new LrUsb();
         LrSocket LrSocket = new LrSocket(4242, "Localhost");
+        bool connectingLR = false;
         public lConnection()
         {
             InitializeComponent();
             lrusb.ReceivedDataEvent += Lrusb_receivedDataEvent;
+            this.LrSocket.ExceptionReportEvent += LrSocket_ExceptionReportEvent;
             // Sample command codes so the encode and simulate buttons have input at startup.
             richTextBox1.Text = "Aa02" + Environment.NewLine + "bC22" + Environment.NewLine + "TA01";
 
@@ -50,7 +54,44 @@ namespace LR_USB
             receivedFTDIDataEventArgs test = (receivedFTDIDataEventArgs)e;
             foreach (string cmd in test.cmds)
             {
+                try
+                {
+                    // Each command is mapped on its own, so one that fails does not stop the rest.
+                    foreach (LrPhysicalCommand physical in LrPhysicalCommand.Encode(cmd))
+                    {
+                        try
+                        {
+                            string mapped = LrMapCommand.mapPhsyicalCommand(physical);
+                            if (mapped != string.Empty)
+                                this.LrSocket.WriteLine(mapped);
+                        }
+                        catch (Exception es)
+                        {
+                            lStateLR.Text = es.Message;
+                        }
+                    }
+                }
+                catch (Exception es)
+                {
+                    lStateLR.Text = es.Message;
+                }
             }
+        }
+
+        private void LrSocket_ExceptionReportEvent(object sender, ExceptionReportEventArgs e)
+        {
+            // Comes on a socket thread; a connect error comes while the UI thread waits inside
+            // Connect, so the labels are changed through BeginInvoke once the click has returned.
+            bool connectFailed = connectingLR;
+            BeginInvoke(new Action(() =>
+            {
+                if (connectFailed)
+                {
+                    lConnectionLR.Text = "Conncetion Error";
+                    lConnectionLR.BackColor = Color.LightPink;
+                }
+                lStateLR.Text = e.CustormErrorMessage + ": " + e.Exception.Message;
+            }));
         }
 
         private void bUSBSearch_Click(object sender, EventArgs e)
@@ -137,7 +178,9 @@ namespace LR_USB
                 
                 lStateLR.Text = "";
             try { 
+                connectingLR = true;
                 this.LrSocket.Connect();
+                connectingLR = false;
                 lConnectionLR.Text = "Connceted";
                 lConnectionLR.BackColor = Color.LightGreen;
             }
@@ -254,6 +297,8 @@ namespace LR_USB
             this.bDisconnectLR = new Button();
             this.bConnectLR = new Button();
             this.button2 = new Button();
+            this.button3 = new Button();
+            this.bUSBDisconnect = new Button();
             this.timer1 = new Timer(this.components);
             this.errorProvider1 = new ErrorProvider(this.components);
             this.groupBox1.SuspendLayout();
@@ -281,6 +326,16 @@ namespace LR_USB
             this.bUSBConnect.UseVisualStyleBackColor = true;
             this.bUSBConnect.Click += new EventHandler(this.bUSBConnect_Click);
             // 
+            // bUSBDisconnect
+            // 
+            this.bUSBDisconnect.Location = new Point(135, 48);
+            this.bUSBDisconnect.Name = "bUSBDisconnect";
+            this.bUSBDisconnect.Size = new Size(114, 23);
+            this.bUSBDisconnect.TabIndex = 5;
+            this.bUSBDisconnect.Text = "Disconnect";
+            this.bUSBDisconnect.UseVisualStyleBackColor = true;
+            this.bUSBDisconnect.Click += new EventHandler(this.button3_Click);
+            // 
             // lUSBState
             // 
             this.lUSBState.AutoSize = true;
@@ -295,6 +350,7 @@ namespace LR_USB
             this.groupBox1.Controls.Add(this.bUSBSearch);
             this.groupBox1.Controls.Add(this.lUSBState);
             this.groupBox1.Controls.Add(this.bUSBConnect);
+            this.groupBox1.Controls.Add(this.bUSBDisconnect);
             this.groupBox1.Location = new Point(1, 12);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new Size(271, 107);
@@ -311,6 +367,16 @@ namespace LR_USB
             this.button1.Text = "button1";
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new EventHandler(this.button1_Click);
+            // 
+            // button3
+            // 
+            this.button3.Location = new Point(101, 126);
+            this.button3.Name = "button3";
+            this.button3.Size = new Size(75, 23);
+            this.button3.TabIndex = 16;
+            this.button3.Text = "simulate";
+            this.button3.UseVisualStyleBackColor = true;
+            this.button3.Click += new EventHandler(this.button3_Click_1);
             // 
             // richTextBox1
             // 
@@ -369,6 +435,7 @@ namespace LR_USB
             this.bReceiveLR.TabIndex = 12;
             this.bReceiveLR.Text = "Receive";
             this.bReceiveLR.UseVisualStyleBackColor = true;
+            this.bReceiveLR.Click += new EventHandler(this.bReceiveLR_Click);
             // 
             // bSendLR
             // 
@@ -378,6 +445,7 @@ namespace LR_USB
             this.bSendLR.TabIndex = 11;
             this.bSendLR.Text = "Send";
             this.bSendLR.UseVisualStyleBackColor = true;
+            this.bSendLR.Click += new EventHandler(this.bSendLR_Click);
             // 
             // bDisconnectLR
             // 
@@ -388,6 +456,7 @@ namespace LR_USB
             this.bDisconnectLR.TabIndex = 10;
             this.bDisconnectLR.Text = "Disconnect";
             this.bDisconnectLR.UseVisualStyleBackColor = true;
+            this.bDisconnectLR.Click += new EventHandler(this.bDisconnectLR_Click);
             // 
             // bConnectLR
             // 
@@ -426,6 +495,7 @@ namespace LR_USB
             this.Controls.Add(this.groupBox2);
             this.Controls.Add(this.richTextBox1);
             this.Controls.Add(this.button1);
+            this.Controls.Add(this.button3);
             this.Controls.Add(this.groupBox1);
             this.Name = "lConnection";
             this.Text = "Form1";
