@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 namespace LR_USB.Tests
@@ -73,16 +77,35 @@ namespace LR_USB.Tests
         [Fact]
         public void Connect_after_disconnect_waits_so_a_line_written_at_once_arrives()
         {
-            using (PluginListener plugin = new PluginListener(0))
+            // With a backlog of 0 the first connection, left in the queue, holds the second one back
+            // until the queue is emptied and the client tries again, about a second later: a Connect
+            // that does not wait returns long before it is connected.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start(0);
+            string received = null;
+            Thread plugin = new Thread(() =>
             {
-                LrSocket socket = new LrSocket(plugin.Port, "Localhost");
+                Thread.Sleep(300);
+                listener.AcceptTcpClient().Close();
+                using (TcpClient client = listener.AcceptTcpClient())
+                    received = new StreamReader(client.GetStream()).ReadLine();
+            }) { IsBackground = true };
+            try
+            {
+                LrSocket socket = new LrSocket(((IPEndPoint)listener.LocalEndpoint).Port, "Localhost");
                 socket.Connect();
                 socket.Disconnect();
+                plugin.Start();
                 socket.Connect();
                 socket.WriteLine("Pick:0");
 
-                Assert.True(PluginListener.WaitUntil(() => plugin.Lines.Contains("Pick:0")));
+                Assert.True(plugin.Join(5000));
+                Assert.Equal("Pick:0", received);
                 socket.Disconnect();
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
     }
