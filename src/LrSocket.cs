@@ -83,6 +83,9 @@ namespace LR_USB
             catch (Exception e)
             {
                 OnExceptionReport(e, "Fehler beim Disconnect mit Lightroom mit Port " + Port);
+                // A socket that was never connected or already dropped is still closed and let go.
+                tcpSocket?.Close();
+                tcpSocket = null;
             }
         }
 
@@ -141,6 +144,7 @@ namespace LR_USB
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                OnExceptionReport(e, "Fehler beim Empfangen");
             }
         }
         private void ReceiveCallback(IAsyncResult ar)
@@ -151,12 +155,13 @@ namespace LR_USB
                 Socket s = so.workSocket;
                 int read = s.EndReceive(ar);
 
-                // Each chunk is appended and the next receive is started at once; a read of 0
-                // means the peer closed the connection and ends the loop.
+                // Each chunk is appended and passed to ReceivedDataEvent, and the next receive is
+                // started at once; a read of 0 means the peer closed the connection and ends the loop.
                 if (read > 0)
                 {
 
                     so.sb.Append(Encoding.ASCII.GetString(so.buffer, 0, read));
+                    ReceivedDataEvent?.Invoke(this, new receivedLrDataEventArgs() { data = Encoding.ASCII.GetString(so.buffer, 0, read) });
                     s.BeginReceive(so.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), so);
 
                     Console.WriteLine(so.sb.ToString());

@@ -75,8 +75,16 @@ namespace LR_USB
             if (serialusb.IsOpen && ftStatus == FTDI.FT_STATUS.FT_OK)
             {
                 // Line settings are written before polling starts, so no bytes are read with the
-                // wrong parameters.
-                Write_settings();
+                // wrong parameters. A setting that fails closes the device again, so it can be reopened.
+                try
+                {
+                    Write_settings();
+                }
+                catch
+                {
+                    serialusb.Close();
+                    throw;
+                }
                 //initial TimmerEvent
                 pollingTimer = new Timer();
                 pollingTimer.Interval = pollingtime;

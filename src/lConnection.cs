@@ -120,10 +120,11 @@ namespace LR_USB
                     }
                 }
             }
-            catch
+            catch (Exception es)
             {
-                // Any failure during enumeration reloads the USB layer and leaves the labels and
-                // button state unchanged.
+                // Any failure during enumeration is shown and reloads the USB layer; the button
+                // state is left unchanged.
+                lUSBState.Text = es.Message;
                 lrusb.Reload();
             }
 

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -64,6 +67,32 @@ namespace LR_USB.Tests
                 Click("bSendLR");
 
                 Assert.True(PluginListener.WaitUntil(() => plugin.Lines.Contains("Pick:0")));
+            }
+        }
+
+        [Fact]
+        public void Receive_prints_what_the_plugin_sends_back()
+        {
+            TcpListener plugin = new TcpListener(IPAddress.Loopback, 4242);
+            plugin.Start();
+            StringWriter console = new StringWriter();
+            TextWriter original = Console.Out;
+            Console.SetOut(console);
+            try
+            {
+                Click("bConnectLR");
+                using (TcpClient client = plugin.AcceptTcpClient())
+                {
+                    client.GetStream().Write(Encoding.ASCII.GetBytes("Pick:0\n"), 0, 7);
+                    Click("bReceiveLR");
+
+                    Assert.True(PluginListener.WaitUntil(() => console.ToString().Contains("Pick:0")));
+                }
+            }
+            finally
+            {
+                Console.SetOut(original);
+                plugin.Stop();
             }
         }
 
