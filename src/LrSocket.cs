@@ -160,8 +160,9 @@ namespace LR_USB
                 if (read > 0)
                 {
 
-                    so.sb.Append(Encoding.ASCII.GetString(so.buffer, 0, read));
-                    ReceivedDataEvent?.Invoke(this, new receivedLrDataEventArgs() { data = Encoding.ASCII.GetString(so.buffer, 0, read) });
+                    string chunk = Encoding.ASCII.GetString(so.buffer, 0, read);
+                    so.sb.Append(chunk);
+                    ReceivedDataEvent?.Invoke(this, new receivedLrDataEventArgs() { data = chunk });
                     s.BeginReceive(so.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), so);
 
                     Console.WriteLine(so.sb.ToString());
