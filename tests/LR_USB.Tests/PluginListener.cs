@@ -26,17 +26,12 @@ namespace LR_USB.Tests
         private readonly List<string> lines = new List<string>();
         private TcpClient client;
 
-        public PluginListener(int port = 4242)
+        public PluginListener()
         {
-            listener = new TcpListener(IPAddress.Loopback, port);
+            listener = new TcpListener(IPAddress.Loopback, 4242);
             listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             new Thread(ReadAll) { IsBackground = true }.Start();
-        }
-
-        public int Port
-        {
-            get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
         }
 
         public List<string> Lines
