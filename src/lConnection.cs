@@ -167,7 +167,7 @@ namespace LR_USB
             lrusb.Connect();
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void bUSBDisconnect_Click(object sender, EventArgs e)
         {
 
             lrusb.Disconnect();
@@ -253,7 +253,7 @@ namespace LR_USB
             catch { lUSBState.Text = "USB Interrupt error"; }
         }
 
-        private void button3_Click_1(object sender, EventArgs e)
+        private void button3_Click(object sender, EventArgs e)
         {
             string input = richTextBox1.Text;
             // Splitting on '\n' keeps any trailing empty entry and any '\r', and each piece
@@ -335,7 +335,7 @@ namespace LR_USB
             this.bUSBDisconnect.TabIndex = 5;
             this.bUSBDisconnect.Text = "Disconnect";
             this.bUSBDisconnect.UseVisualStyleBackColor = true;
-            this.bUSBDisconnect.Click += new EventHandler(this.button3_Click);
+            this.bUSBDisconnect.Click += new EventHandler(this.bUSBDisconnect_Click);
             // 
             // lUSBState
             // 
@@ -377,7 +377,7 @@ namespace LR_USB
             this.button3.TabIndex = 16;
             this.button3.Text = "simulate";
             this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new EventHandler(this.button3_Click_1);
+            this.button3.Click += new EventHandler(this.button3_Click);
             // 
             // richTextBox1
             // 
