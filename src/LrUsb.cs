@@ -206,7 +206,7 @@ namespace LR_USB
             // "A" is complete, "B" is kept for the next call.
             List<string> datalist = Regex.Split(receivedData, @"(\0)").ToList();
             List<string> commands = new List<string>();
-            bool endisNull = false;
+            bool restKept = false;
 
             for (int i = 0; i < datalist.Count; i++)
             {
@@ -231,13 +231,13 @@ namespace LR_USB
                     // The last piece has no terminator yet, so it stays in the buffer and the next
                     // bytes are appended to it.
                     receivedData = datalist[i];
-                    endisNull = true;
+                    restKept = true;
                     break;
                 }
             }
 
             // Every piece was terminated, so nothing is carried over.
-            if (!endisNull)
+            if (!restKept)
                 receivedData = string.Empty;
 
             return commands;

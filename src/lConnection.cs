@@ -51,8 +51,8 @@ namespace LR_USB
         {
             // The direct cast throws InvalidCastException if the event is ever raised with another
             // EventArgs type.
-            receivedFTDIDataEventArgs test = (receivedFTDIDataEventArgs)e;
-            foreach (string cmd in test.cmds)
+            receivedFTDIDataEventArgs args = (receivedFTDIDataEventArgs)e;
+            foreach (string cmd in args.cmds)
             {
                 try
                 {
