@@ -114,7 +114,6 @@ namespace LR_USB
         
             List<string> splitted_string = new List<string>();
 
-            char[] tmp = cmd.ToCharArray();
             for (int i = 0; i < cmd.Length; i++)
             {
                 
@@ -129,7 +128,7 @@ namespace LR_USB
                 // the chunking rule changing.
                 if (splitted_string.Count != 0)
                 {
-                    splitted_string[splitted_string.Count - 1] += tmp[i].ToString();
+                    splitted_string[splitted_string.Count - 1] += cmd[i].ToString();
                 }
             }
 

@@ -150,10 +150,9 @@ namespace LR_USB
 
         private void button1_Click(object sender, EventArgs e)
         {
-            List<LrPhysicalCommand> output = new List<LrPhysicalCommand>();
             // Only '\n' is removed, so the lines are joined into one string before encoding.
             // Example: "Aa02\nbC22" becomes "Aa02bC22".
-            output = LrPhysicalCommand.Encode(richTextBox1.Text.Replace("\n", ""));
+            List<LrPhysicalCommand> output = LrPhysicalCommand.Encode(richTextBox1.Text.Replace("\n", ""));
             List<string> output2 = LrMapCommand.mapPhsyicalCommand(output);
             richTextBox1.Text = "";
             foreach (string s in output2)
@@ -244,7 +243,7 @@ namespace LR_USB
             {
                 // Sends one ASCII digit per tick: 48 is '0', so counter 0..9 yields "0".."9".
                 // Example: counter 3 gives (char)51, which is "3".
-                lrusb.Write(((char)(48 + ((byte)counter))).ToString());
+                lrusb.Write(((char)(48 + counter)).ToString());
                 counter++;
                 // Wraps back to zero after nine so the stream repeats "0123456789" and the char
                 // never leaves the digit range.
